@@ -151,6 +151,7 @@ namespace RFID_SetupTools
             {
                 MyMessage = "Connect to Caldanex RFID Reader : Failed!!";
                 MessageBox.Show(MyMessage, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                Enabled = true; // Mono's Windows Forms does not close a disabled form
                 Close();
             }
             else
