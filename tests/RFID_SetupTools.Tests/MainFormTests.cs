@@ -102,7 +102,6 @@ namespace RFID_SetupTools.Tests
             Find<TextBox>("tbx_ending_code").Text = ">";
 
             Find<Button>("btnWriteConfiguration").PerformClick();
-            Application.DoEvents();
 
             Assert.Equal(new[] { Connected, "Information|Write Configuration to Caldanex RFID Reader : Successful!!" }, answered);
             Assert.Equal("46 1F 0C 00 3C 3E 00 52", File.ReadAllText(state).Trim());
@@ -120,7 +119,6 @@ namespace RFID_SetupTools.Tests
             Find<TextBox>("tbx_leading_code").Text = "[[";
 
             Find<Button>("btnWriteConfiguration").PerformClick();
-            Application.DoEvents();
 
             Assert.Equal(new[] { Connected, "Warning|Leading/Ending code setting error" }, answered);
             Assert.Equal("46 2E 0A 00 5B 5D 00 52", File.ReadAllText(state).Trim());
