@@ -3,17 +3,17 @@
 STUBS = $(CURDIR)/stubs/bin
 START = MONO_PATH=$(STUBS) LD_LIBRARY_PATH=$(STUBS) RFID_USB_DEVICES=$${RFID_USB_DEVICES:-stubs/devices.txt}
 
-build:
+stubs:
 	mkdir -p stubs/bin
 	gcc -shared -fPIC -Wall -o stubs/bin/libhid.so stubs/hid.c
 	ln -sf libhid.so stubs/bin/libsetupapi.so
 	dotnet build stubs/System.Management -o stubs/bin
-	dotnet build src/RFID_SetupTools
 
-test: build
+test: stubs
 	$(START) xvfb-run -a dotnet test tests/RFID_SetupTools.Tests
 
-run: build
+run: stubs
+	dotnet build src/RFID_SetupTools
 	$(START) mono src/RFID_SetupTools/bin/Debug/net48/RFID_SetupTools.exe
 
-.PHONY: build test run
+.PHONY: stubs test run

@@ -110,9 +110,9 @@ int SetupDiGetDeviceInterfaceDetail(void *set, SP_DEVICE_INTERFACE_DATA *data, v
 
 int SetupDiDestroyDeviceInfoList(void *set) { return 1; }
 
+/* Opens a device path that the last SetupDiGetClassDevs listed. */
 void *CreateFile(const char *name, uint32_t access, uint32_t share, void *security, uint32_t disposition, uint32_t flags, void *template)
 {
-    load_devices();
     for (int device = 0; device < devices; device++)
         if (strcasecmp(name, paths[device]) == 0) return (void *)(intptr_t)(device + 1);
     return INVALID_HANDLE_VALUE;
