@@ -284,7 +284,7 @@ namespace RFID_SetupTools
             SP_DEVICE_INTERFACE_DATA myDeviceInterfaceData = new SP_DEVICE_INTERFACE_DATA();
             IntPtr functionClassDeviceData = (IntPtr)0;
 
-            for (uint MemberIndex = 0; MemberIndex < 10; MemberIndex++)
+            for (uint MemberIndex = 0; ; MemberIndex++)
             {
                 myDeviceInterfaceData.cbSize = (UInt32)Marshal.SizeOf(myDeviceInterfaceData);
                 if (IntPtr.Size == 8)
@@ -430,9 +430,13 @@ namespace RFID_SetupTools
             byte[] RS232_bytes = new byte[ReceiveLength];
             ConnectedComPort.Read(RS232_bytes, 0, ReceiveLength);
 
-            RS232_bytes.CopyTo(pBufIn, RS232ReceiveBufferLength);
-            RS232ReceiveBufferLength = RS232ReceiveBufferLength + ReceiveLength;
-            CheckDataReceived();
+            // The buffer, its length and the controls belong to the UI thread: hand the bytes over to it
+            BeginInvoke(new MethodInvoker(delegate
+            {
+                RS232_bytes.CopyTo(pBufIn, RS232ReceiveBufferLength);
+                RS232ReceiveBufferLength = RS232ReceiveBufferLength + ReceiveLength;
+                CheckDataReceived();
+            }));
         }
 
         private void CheckDataReceived()

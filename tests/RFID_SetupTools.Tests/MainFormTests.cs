@@ -216,10 +216,10 @@ namespace RFID_SetupTools.Tests
         }
 
         [Fact]
-        public void Start_PassesOverAnUnrelatedUsbDevice()
+        public void Start_PassesOverUnrelatedUsbDevices_MoreThanTenOfThem()
         {
-            Start(Attach(Mouse + Reader, "46 00 00 00 00 00 00 52"));
-            Assert.Equal(new[] { Connected }, answered);
+            string devices = Attach(string.Concat(System.Linq.Enumerable.Repeat(Mouse, 11)) + Reader, "46 00 00 00 00 00 00 52");
+            Assert.Equal(new[] { Connected }, ProgramRun.Run(devices, "exit"));
         }
     }
 }
