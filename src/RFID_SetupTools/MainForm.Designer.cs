@@ -10,7 +10,7 @@ namespace RFID_SetupTools
         /// <summary>
         /// 清除任何使用中的資源。
         /// </summary>
-        /// <param name="disposing">如果應該處置受處め件，則為 true，否則為 false。</param>
+        /// <param name="disposing">如果應該處置受控資源，則為 true，否則為 false。</param>
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -465,131 +465,36 @@ namespace RFID_SetupTools
 
         #endregion
 
-        #region System.Windows.Forms.Label lblDeviceFirmware
         private System.Windows.Forms.Label lblDeviceFirmware;
-        #endregion
-
-        #region System.Windows.Forms.ComboBox comboDigitsLength_S50
         private System.Windows.Forms.ComboBox comboDigitsLength_S50;
-        #endregion
-
-        #region S50_Digits_Disable
         private System.Windows.Forms.Label label1;
-        #endregion
-
-        #region System.Windows.Forms.ComboBox comboForceCR_S50
         private System.Windows.Forms.ComboBox comboForceCR_S50;
-        #endregion
-        
-        #region System.Windows.Forms.Label label2
         private System.Windows.Forms.Label label2;
-        #endregion
-        
-        #region System.Windows.Forms.Button btnWriteConfiguration
         private System.Windows.Forms.Button btnWriteConfiguration;
-        #endregion
-        
-        #region System.Windows.Forms.TabControl tabControl1
         private System.Windows.Forms.TabControl tabControl1;
-        
-        #endregion
-
-        #region System.Windows.Forms.TabPage tabPageS50
         private System.Windows.Forms.TabPage tabPageS50;
-        #endregion
-
-        #region System.Windows.Forms.TabPage tabPageUltraLight
         private System.Windows.Forms.TabPage tabPageUltraLight;
-        #endregion
-
-        #region System.Windows.Forms.RadioButton radioReadUID_S50
         private System.Windows.Forms.RadioButton radioReadUID_S50;
-        #endregion
-
-        #region System.Windows.Forms.RadioButton radioReadDataBlock_S50
         private System.Windows.Forms.RadioButton radioReadDataBlock_S50;
-        #endregion
-
-        #region tbxS50Card
         private System.Windows.Forms.TextBox tbxS50Card;
-        #endregion
-
-        #region System.Windows.Forms.Label label3
         private System.Windows.Forms.Label label3;
-        #endregion
-
-        #region tbxUltraLightCard
         private System.Windows.Forms.TextBox tbxUltraLightCard;
-        #endregion
-
-        #region System.Windows.Forms.Label label4
         private System.Windows.Forms.Label label4;
-        #endregion
-
-        #region System.Windows.Forms.ComboBox comboForceCR_UltraLight
         private System.Windows.Forms.ComboBox comboForceCR_UltraLight;
-        #endregion
-
-        #region System.Windows.Forms.Label label5
         private System.Windows.Forms.Label label5;
-        #endregion
-
-        #region System.Windows.Forms.Label label6
         private System.Windows.Forms.Label label6;
-        #endregion
-
-        #region System.Windows.Forms.ComboBox comboDigitsLength_UltraLight
         private System.Windows.Forms.ComboBox comboDigitsLength_UltraLight;
-        #endregion
-
-        #region System.Windows.Forms.Button btnExitApplication
         private System.Windows.Forms.Button btnExitApplication;
-        #endregion
-
-        #region System.Windows.Forms.PictureBox pictureCaldanexLogo
         private System.Windows.Forms.PictureBox pictureCaldanexLogo;
-        #endregion
-
-        #region System.Windows.Forms.TabPage tabReaderTest
         private System.Windows.Forms.TabPage tabReaderTest;
-        #endregion
-
-        #region System.Windows.Forms.Button btnClearText
         private System.Windows.Forms.Button btnClearText;
-        #endregion
-
-        #region System.Windows.Forms.TextBox tbxTestingInput
         private System.Windows.Forms.TextBox tbxTestingInput;
-        #endregion
-
-        #region System.Windows.Forms.Label label7
         private System.Windows.Forms.Label label7;
-        #endregion
-
-        #region System.Windows.Forms.CheckBox chkEnabledUID_UltraLight
         private System.Windows.Forms.CheckBox chkEnabledUID_UltraLight;
-        #endregion
-
-        #region System.Windows.Forms.Timer timer2
         private System.Windows.Forms.Timer timer2;
-        #endregion
-
-        #region ckb_Leading_code
         private System.Windows.Forms.CheckBox ckb_Leading_code;
-        #endregion
-
-        #region tbx_leading_code
         private System.Windows.Forms.TextBox tbx_leading_code;
-        #endregion
-
-        #region ckb_Ending_code
         private System.Windows.Forms.CheckBox ckb_Ending_code;
-        #endregion
-
-        #region tbx_ending_code
         private System.Windows.Forms.TextBox tbx_ending_code;
-        #endregion
-
-
     }
 }

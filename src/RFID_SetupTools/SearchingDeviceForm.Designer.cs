@@ -60,8 +60,6 @@ namespace RFID_SetupTools
 
         #endregion
 
-        #region System.Windows.Forms.Label lblSearchingDevice
         private System.Windows.Forms.Label lblSearchingDevice;
-        #endregion
     }
 }
