@@ -351,7 +351,7 @@ namespace RFID_SetupTools
                 if (DevicePathName.IndexOf(MySearchString) <= 0) { continue; }
 
                 // Open file on the device
-                HandlePortHID = CreateFile(DevicePathName, 0, OPEN_EXISTING, (IntPtr)0, OPEN_EXISTING, 0, (IntPtr)0);
+                HandlePortHID = CreateFile(DevicePathName, 0, FILE_SHARE_READ | FILE_SHARE_WRITE, (IntPtr)0, OPEN_EXISTING, 0, (IntPtr)0);
 
                 if (HandlePortHID == (IntPtr)INVALID_HANDLE_VALUE) { continue; }
 
@@ -456,7 +456,7 @@ namespace RFID_SetupTools
                 tbxTestingInput.Text = tbxTestingInput.Text + MyMessage;
             }
 
-            else if (RS232ReceiveBufferLength >= 0x08)
+            else if (RS232ReceiveBufferLength >= BYTE_MSR_CONFIG_LENGTH)
             {
                 IsReceivedSerialData = true;
                 RS232ReceiveBufferLength = 0;
@@ -600,12 +600,12 @@ namespace RFID_SetupTools
                 tbx_ending_code.Visible = false;
             }
 
-            if ((MSR_ConfigArray[1] & 0x01) == 0x01)
+            if ((MSR_ConfigArray[1] & USBMSR_Flag_DisabledUID_UltraLight) == USBMSR_Flag_DisabledUID_UltraLight)
             {
                 chkEnabledUID_UltraLight.Checked = false;
             }
 
-            if ((MSR_ConfigArray[1] & 0x02) == 0x02)
+            if ((MSR_ConfigArray[1] & USBMSR_Flag_OnlyS50CardUID) == USBMSR_Flag_OnlyS50CardUID)
             {
                 radioReadUID_S50.Checked = true;
             }
@@ -628,12 +628,12 @@ namespace RFID_SetupTools
                 comboDigitsLength_UltraLight.SelectedIndex = 0;
             }
 
-            if ((MSR_ConfigArray[1] & 0x20) == 0x20)
+            if ((MSR_ConfigArray[1] & USBMSR_Flag_ForceCR) == USBMSR_Flag_ForceCR)
             {
                 comboForceCR_S50.SelectedIndex = 1;
                 comboForceCR_UltraLight.SelectedIndex = 1;
             }
-            else if ((MSR_ConfigArray[1] & 0x10) == 0x10)
+            else if ((MSR_ConfigArray[1] & USBMSR_Flag_ForceTAB) == USBMSR_Flag_ForceTAB)
             {
                 comboForceCR_S50.SelectedIndex = 2;
                 comboForceCR_UltraLight.SelectedIndex = 2;
