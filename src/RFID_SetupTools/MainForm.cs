@@ -210,8 +210,7 @@ namespace RFID_SetupTools
             {
                 MyDeviceID = obj["Dependent"].ToString();
 
-                string replaceStr = "'";
-                MyDeviceID = MyDeviceID.Replace("\"", replaceStr);
+                MyDeviceID = MyDeviceID.Replace("\"", "'");
 
                 String[] words = MyDeviceID.Split('=');
                 MyDeviceID = words[1];
@@ -267,8 +266,7 @@ namespace RFID_SetupTools
 
             if (HandlePortHID != (IntPtr)INVALID_HANDLE_VALUE)
             {
-                bResult = ReadMsrConfigurationData();
-                return bResult;
+                return ReadMsrConfigurationData();
             }
 
             Guid HidGuidId = new Guid();
@@ -343,9 +341,7 @@ namespace RFID_SetupTools
 
                 Marshal.FreeHGlobal(functionClassDeviceData);
 
-                uint i = CALDANEX_VID;
-                uint j = HID_PID;
-                string MySearchString = string.Format("vid_{0:x4}&pid_{1:x4}", i, j);
+                string MySearchString = string.Format("vid_{0:x4}&pid_{1:x4}", CALDANEX_VID, HID_PID);
 
                 // Check for matching DevicePath
                 if (DevicePathName.IndexOf(MySearchString) <= 0) { continue; }
