@@ -194,7 +194,7 @@ namespace RFID_SetupTools
 
         private Boolean DetectAndConnectUsbDevice()
         {
-            string serial_number, port_name, MyDeviceID;
+            string com_port_name, port_name, MyDeviceID;
             String[] SplitDeviceID;
 
             Boolean bResult = false;
@@ -241,12 +241,12 @@ namespace RFID_SetupTools
                                 port_name = obj1["Caption"].ToString();
                                 if (port_name.Contains("COM"))
                                 {
-                                    serial_number = port_name.Substring(port_name.LastIndexOf("COM")).Replace(")", "").Replace(" ", "");
+                                    com_port_name = port_name.Substring(port_name.LastIndexOf("COM")).Replace(")", "").Replace(" ", "");
 
                                     ConnectedComPort = new SerialPort();
                                     ConnectedComPort.DataReceived += new SerialDataReceivedEventHandler(port_DataReceived);
 
-                                    bResult = Connect_VCP_RFID_Reader(serial_number);
+                                    bResult = Connect_VCP_RFID_Reader(com_port_name);
                                     if (bResult) break;
                                 }
                             }
@@ -271,9 +271,9 @@ namespace RFID_SetupTools
 
             Guid HidGuidId = new Guid();
             HidD_GetHidGuid(ref HidGuidId);
-            IntPtr HidHandlePort = SetupDiGetClassDevs(ref HidGuidId, 0, (IntPtr)0, DIGCF_PRESENT | DIGCF_DEVICEINTERFACE);
+            IntPtr HidDeviceInfoSet = SetupDiGetClassDevs(ref HidGuidId, 0, (IntPtr)0, DIGCF_PRESENT | DIGCF_DEVICEINTERFACE);
 
-            if (HidHandlePort == (IntPtr)INVALID_HANDLE_VALUE)
+            if (HidDeviceInfoSet == (IntPtr)INVALID_HANDLE_VALUE)
             {
                 return false;
             }
@@ -292,7 +292,7 @@ namespace RFID_SetupTools
                 myDeviceInterfaceData.InterfaceClassGuid = System.Guid.Empty;
                 myDeviceInterfaceData.Flags = 0;
 
-                bResult = SetupDiEnumDeviceInterfaces(HidHandlePort, (IntPtr)0, ref HidGuidId, MemberIndex, ref myDeviceInterfaceData);
+                bResult = SetupDiEnumDeviceInterfaces(HidDeviceInfoSet, (IntPtr)0, ref HidGuidId, MemberIndex, ref myDeviceInterfaceData);
 
                 if (bResult == false)
                 {
@@ -303,7 +303,7 @@ namespace RFID_SetupTools
 
 
                 Int32 bufferSize = 0;
-                bResult = SetupDiGetDeviceInterfaceDetail(HidHandlePort,
+                bResult = SetupDiGetDeviceInterfaceDetail(HidDeviceInfoSet,
                                                             ref myDeviceInterfaceData,
                                                             (IntPtr)0,
                                                             0,
@@ -324,7 +324,7 @@ namespace RFID_SetupTools
                 }
 
                 // Fill DevicePath
-                bResult = SetupDiGetDeviceInterfaceDetail(HidHandlePort,
+                bResult = SetupDiGetDeviceInterfaceDetail(HidDeviceInfoSet,
                                                            ref myDeviceInterfaceData,
                                                            functionClassDeviceData,
                                                            (UInt32)bufferSize,
@@ -363,7 +363,7 @@ namespace RFID_SetupTools
                 CurrentInterfaceMode = INTERFACE_MODE_NONE;
             }
 
-            SetupDiDestroyDeviceInfoList(HidHandlePort);
+            SetupDiDestroyDeviceInfoList(HidDeviceInfoSet);
             if (HandlePortHID == (IntPtr)INVALID_HANDLE_VALUE)
             {
                 return (false);
